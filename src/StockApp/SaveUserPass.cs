@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+
+namespace StockApp
+{
+    class SaveUserPass
+    {
+        public static string UserName = "";
+        public static string PassWd = "";
+        public static int count = 0;
+
+         public static void SaveUser() 
+    
+
+        {
+            FileIni iniFile = new FileIni();
+            iniFile.WriteIni("UserPass", "UserName", Obrito.RijndaelSimple.Encrypt(UserName, "ENCRYPTION_KEY_PLACEHOLDER"), System.Windows.Forms.Application.StartupPath + "\\TradeCount.ini");
+            iniFile.WriteIni("UserPass", "PassWord", Obrito.RijndaelSimple.Encrypt(PassWd, "ENCRYPTION_KEY_PLACEHOLDER"), System.Windows.Forms.Application.StartupPath + "\\TradeCount.ini");
+            
+
+
+           }
+    }
+}
