@@ -130,4 +130,84 @@ namespace Excel {
 		[DispId(0x785)]
 		void SaveAs([In][Optional][MarshalAs(UnmanagedType.Struct)] object Filename, [In][Optional][MarshalAs(UnmanagedType.Struct)] object FileFormat, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Password, [In][Optional][MarshalAs(UnmanagedType.Struct)] object WriteResPassword, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ReadOnlyRecommended, [In][Optional][MarshalAs(UnmanagedType.Struct)] object CreateBackup, [In][Optional][DefaultParameterValue(XlSaveAsAccessMode.xlNoChange)] XlSaveAsAccessMode AccessMode, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ConflictResolution, [In][Optional][MarshalAs(UnmanagedType.Struct)] object AddToMru, [In][Optional][MarshalAs(UnmanagedType.Struct)] object TextCodepage, [In][Optional][MarshalAs(UnmanagedType.Struct)] object TextVisualLayout, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Local);
 	}
+
+	[TypeIdentifier()]
+	[Guid("000208D5-0000-0000-C000-000000000046")]
+	[ComImport()]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _Application {
+		Range Cells {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0xee)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		
+		Range Columns {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0xf1)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		
+		[MethodImpl(MethodImplOptions.PreserveSig)]
+		[DispId(0xc5)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		Range get_Range([In][MarshalAs(UnmanagedType.Struct)] object Cell1, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Cell2);
+		
+		string DefaultFilePath {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x40e)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x40e)]
+			[param: In]
+			[param: MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+		
+		bool DisplayAlerts {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x157)]
+			get;
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x157)]
+			[param: In]
+			set;
+		}
+		
+		int SheetsInNewWorkbook {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x3e1)]
+			get;
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x3e1)]
+			[param: In]
+			set;
+		}
+		
+		Workbooks Workbooks {
+			[MethodImpl(MethodImplOptions.PreserveSig)]
+			[DispId(0x23c)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+		
+		[MethodImpl(MethodImplOptions.PreserveSig)]
+		[DispId(0x12e)]
+		void Quit();
+	}
+	
+	[ComImport()]
+	[TypeIdentifier()]
+	[Guid("000208D5-0000-0000-C000-000000000046")]
+	public interface Application : _Application {
+	}
+	
+	[ComImport()]
+	[TypeIdentifier()]
+	[Guid("000208DA-0000-0000-C000-000000000046")]
+	public interface Workbook : _Workbook {
+	}
 }

@@ -8,6 +8,14 @@ namespace StockApp
         public static string UserName = "";
         public static string PassWd = "";
         public static int count = 0;
+        public static string Company_code = "";
+        public static string Company_name = "";
+        public static string Current_capital_balance = "";
+        public static string Current_caution_money = "";
+        public static string Float_pl = "";
+        public static string Expendable_fund = "";
+        public static string Capita_date = "";
+        public static bool IsOrderNow = false;
 
          public static void SaveUser() 
     

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using AutoUpdaterDotNET;
 using Microsoft.Win32;
 using System.Media;
 using System.Management;

@@ -1,4 +1,3 @@
-using AutoUpdaterDotNET;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -360,6 +359,7 @@ namespace StockApp
                 for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
                 {
                     string[] hq_str_item = Split_str[it_].Split('#');
+                    m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
 
                     this.sum_list_datasource.DataSource = sum_list_possio;
                     // A row matches only if it is at the same position (M1 == it_) and has the
@@ -390,9 +390,6 @@ namespace StockApp
                     }
                     else
                     {
-                        // m_ is set only when a new row is added. The clone entry below reuses
-                        // whatever value m_ holds at that point.
-                        m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
                         sum_list_possio.Add(
                                     new main_hq
                                     {
@@ -459,9 +456,9 @@ namespace StockApp
         {
             List<main_hq> clone_sum_list_possio = new List<main_hq>();
 
-            // Same parsing and matching as sumHq, but it reads the SumStr_Gzce feed and fills the
-            // gzce list and binding.
-            string a_ = CustomerCode.SumStr_Gzce;
+            // Same parsing and matching as sumHq, but it reads the SumStr_Weltevo feed and fills the
+            // weltevo list and the gzce binding.
+            string a_ = CustomerCode.SumStr_Weltevo;
             if (a_ == null || a_ == "")
             {
             }
@@ -474,10 +471,10 @@ namespace StockApp
                 {
                     string[] hq_str_item = Split_str[it_].Split('#');
 
-                    this.sum_list_datasource_gzce.DataSource = sum_list_possio_gzce;
+                    this.sum_list_datasource_gzce.DataSource = sum_list_possio_weltevo;
                     // A row matches on both position and the joined key from fields 0, 1, 2 and
                     // 14.
-                    var _dealPrice = this.sum_list_possio_gzce
+                    var _dealPrice = this.sum_list_possio_weltevo
                         .Where(p => p.M1 == it_ && p.M16 == hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14])
                         .FirstOrDefault();
 
@@ -502,7 +499,7 @@ namespace StockApp
                         // m_ is updated only for new rows and carries over into the clone entries
                         // of later records.
                         m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
-                        sum_list_possio_gzce.Add(
+                        sum_list_possio_weltevo.Add(
                                     new main_hq
                                     {
                                         M1 = it_,
@@ -548,17 +545,17 @@ namespace StockApp
                             );
                 }
 
-                // Rows in the gzce list whose key is not in this pass are removed.
-                for (int i = sum_list_possio_gzce.Count - 1; i >= 0; i--)
+                // Rows in the weltevo list whose key is not in this pass are removed.
+                for (int i = sum_list_possio_weltevo.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = sum_list_possio_gzce[i];
+                    var _dealPrice = sum_list_possio_weltevo[i];
                     main_hq find_n = clone_sum_list_possio
                     .Where(p => p.M16 == _dealPrice.M16)
                     .FirstOrDefault();
 
                     if (find_n == null)
                     {
-                        sum_list_possio_gzce.RemoveAt(i);
+                        sum_list_possio_weltevo.RemoveAt(i);
                     }
                 }
             }

@@ -9,14 +9,10 @@ using iTextSharp.text.pdf;
 
 using System.Media;
 using System.Net.Sockets;
-using SysJTStock.PublicClass.IEcommerceService;
 
 using StockApp.tools;
-using StockApp.RegistPDF;
-using StockApp.PublicClass;
 using StockApp.TradeMessage;
 
-using AutoUpdaterDotNET;
 using System.Management;
 
 

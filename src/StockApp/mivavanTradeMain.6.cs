@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 using System.Data.SqlClient;
 using System.Management;
-using AutoUpdaterDotNET;
 using System.Net.NetworkInformation;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -776,7 +775,7 @@ namespace StockApp
             else
             {
                 string unm = "up" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd + "#" + md.Md5(pw_n1.Text);
-                this.Modity_pass = pw_n1.Text;
+                Modity_pass = pw_n1.Text;
                 s.ClientMethod(unm + "#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd);
                 this.pw1.Text = SaveUserPass.PassWd;
                 this.pw2.Text = "";

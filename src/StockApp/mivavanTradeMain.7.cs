@@ -9,24 +9,18 @@ using System.Threading;
 using System.Security.Cryptography;
 using System.Management;
 
-using StockApp.FormX;
 using StockApp.Entity;
 using System.Data.SqlClient;
 using System.Web.Services.Protocols;
 using System.Linq;
-using Excel = Microsoft.Office.Interop.Excel; 
-using StockApp.BingSouce;
 using StockApp.FindForm;
-using StockApp.Lib;
 using System.ComponentModel.Design;
 using StockApp.UtilPag;
-using StockApp.UtilPage;
-using AutoUpdaterDotNET;
 namespace StockApp
 {
     public partial class mivavanTradeMain : Form
     {
-        private static string key = "YOUR_KEY_HERE"; 
+        private static string key = dirday.key;
 
        
         private void clear_bind_Click(object sender, EventArgs e)

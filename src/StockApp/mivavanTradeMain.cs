@@ -1,7 +1,5 @@
 using StockApp.Entity;
-using StockApp.enity;
 using StockApp.FindForm;
-using StockApp.handle;
 using StockApp.tools;
 using System;
 using System.Collections.Generic;
@@ -16,9 +14,6 @@ using System.Web;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using StockApp.controls;
-using StockApp.handle.clsData;
-using StockApp.handle.clsFile;
-using StockApp.handle.clsFun;
 
 namespace StockApp
 {
@@ -812,6 +807,7 @@ namespace StockApp
         
 
         private IContainer components = null;
+        private static string modity_pass;
 
         /// <summary>
         /// Static, so the value is shared by every instance of this form.
