@@ -27,6 +27,8 @@ namespace StockApp.Tests
         protected string Answer = "OK";
         /// <summary>保存文件对话框填的文件名</summary>
         protected string SaveAs;
+        /// <summary>别的对话框(如 F6 搜索)怎么填</summary>
+        protected Action<Form> Dialog;
         private System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
         private static bool feeding;
 
@@ -50,6 +52,9 @@ namespace StockApp.Tests
         {
             Server = new server::TradeServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
             Server.Start(18080, 18081);
+            ProductOrderFind.productType = null;
+            AreaStr.Area_view = null;
+            CustomerCode.SearchCode = null;
             dialogs.Interval = 100;
             dialogs.Tick += AnswerDialogs;
             dialogs.Start();
@@ -69,10 +74,17 @@ namespace StockApp.Tests
                     Find<ComboBox>(f).Where(c => c.GetType() == typeof(ComboBox)).Skip(1).First().Text = SaveAs;
                     Find<Button>(f).First(b => b.Text == "Save").PerformClick();
                 }
+                else if (f.Modal && Dialog != null)
+                {
+                    //计时器不重入：等这次 Tick 返回后再填，对话框里再弹的消息才有人回答
+                    Action<Form> fill = Dialog;
+                    Dialog = null;
+                    f.BeginInvoke(new Action(() => fill(f)));
+                }
             }
         }
 
-        private static IEnumerable<T> Find<T>(Control c) where T : Control
+        protected static IEnumerable<T> Find<T>(Control c) where T : Control
         {
             foreach (Control x in c.Controls)
             {
@@ -108,8 +120,7 @@ namespace StockApp.Tests
         protected mivavanTradeMain Open(string user, string pass)
         {
             Assert.True(SignIn(user, pass));
-            WaitFor(() => CustomerCode.OrderStr != null && CustomerCode.SumStr != null && CustomerCode.User_data != null
-                && CustomerCode.ArgemHqStr != null && CustomerCode.Order_goods != null && CustomerCode.ArgemHqPutByUserStr != null);
+            Fresh();
             Form = new mivavanTradeMain();
             Form.timer1.Enabled = false;
             Form.timer2.Enabled = false;
@@ -117,6 +128,20 @@ namespace StockApp.Tests
             Form.Show();
             Application.DoEvents();
             return Form;
+        }
+
+        /// <summary>
+        /// 等各个数据都按现在的用户重取过：清空等两轮，第二轮一定是换用户之后发的请求
+        /// </summary>
+        protected void Fresh()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                CustomerCode.OrderStr = CustomerCode.SumStr = CustomerCode.User_data = CustomerCode.ArgemHqStr = null;
+                CustomerCode.Order_goods = CustomerCode.ArgemHqPutByUserStr = CustomerCode.ArgemHqBidStr = CustomerCode.Trans_data = null;
+                WaitFor(() => CustomerCode.OrderStr != null && CustomerCode.SumStr != null && CustomerCode.User_data != null && CustomerCode.ArgemHqStr != null
+                    && CustomerCode.Order_goods != null && CustomerCode.ArgemHqPutByUserStr != null && CustomerCode.ArgemHqBidStr != null && CustomerCode.Trans_data != null);
+            }
         }
 
         /// <summary>
@@ -170,6 +195,28 @@ namespace StockApp.Tests
         protected static string Cell(DataGridView grid, int row, int col)
         {
             return grid.Rows[row].Cells[col].Value.ToString();
+        }
+
+        /// <summary>
+        /// 在下拉框里选某项
+        /// </summary>
+        protected static void Choose(ComboBox box, string item)
+        {
+            box.SelectedIndex = box.Items.IndexOf(item);
+            Assert.True(box.SelectedIndex >= 0, item);
+        }
+
+        /// <summary>
+        /// 应答里的编号，如 "挂单成功，委托号：P000011" 的 P000011
+        /// </summary>
+        protected static string IdIn(string answer, char prefix)
+        {
+            return System.Text.RegularExpressions.Regex.Match(answer, prefix + "[0-9]{6}").Value;
+        }
+
+        protected static string[] Column(DataGridView grid, int col)
+        {
+            return Enumerable.Range(0, grid.Rows.Count).Select(i => Cell(grid, i, col)).ToArray();
         }
 
         protected static int RowOf(DataGridView grid, int col, string text)

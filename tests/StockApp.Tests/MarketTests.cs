@@ -1,0 +1,82 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace StockApp.Tests
+{
+    /// <summary>
+    /// 工作 2～4：行情汇总与指数，竞价报盘(按商品、代码过滤，排序)，协议报盘
+    /// </summary>
+    public class MarketTests : Window
+    {
+        [Fact]
+        public void BoardAndIndexShowTheSummaryFeed()
+        {
+            Open("8001", "111111");
+            Call("timer2_Tick", Form, EventArgs.Empty);
+            Assert.Equal(9, Form.sumHq_list.Rows.Count);
+            int row = RowOf(Form.sumHq_list, 1, "T30S");
+            Assert.Equal(new[] { "聚丙烯PP", "T30S", "大庆石化", "华东", "7750" }, Enumerable.Range(0, 5).Select(i => Cell(Form.sumHq_list, row, i)).ToArray());
+            //再刷新一次，各行都还在
+            Call("timer2_Tick", Form, EventArgs.Empty);
+            Assert.Equal(9, Form.sumHq_list.Rows.Count);
+
+            WaitFor(() => CustomerCode.Index_data != null);
+            Call("timer1_Tick", Form, EventArgs.Empty);
+            Assert.Equal("塑交所·中国塑料价格指数：" + CustomerCode.Index_data.Split('#')[0], Form.ss1.Text);
+            Assert.StartsWith("订货量：", Form.ss3.Text);
+        }
+
+        [Fact]
+        public void AuctionOffersFilterByProductAndCodeAndSort()
+        {
+            Open("8001", "111111");
+            Form.InitData();
+            Form.InitData_buy();
+            Assert.Equal(new[] { "P000001", "P000002", "P000004", "P000006" }, Codes(Form.hq_list_order_buy));
+            Assert.Equal(new[] { "P000003", "P000005" }, Codes(Form.order_list_sell));
+            int row = RowOf(Form.hq_list_order_buy, 0, "P000004");
+            Assert.Equal("25 吨/柜", Cell(Form.hq_list_order_buy, row, 10));
+            Assert.Equal("华北-天津港", Cell(Form.hq_list_order_buy, row, 12));
+
+            //按价格列排序(表格经 BindingCollection 排序)
+            Form.hq_list_order_buy.Sort(Form.hq_list_order_buy.Columns[6], ListSortDirection.Descending);
+            Assert.Equal(new[] { "P000006", "P000004", "P000002", "P000001" }, Codes(Form.hq_list_order_buy));
+
+            //商品菜单：电石法PVC
+            Call("p1_Click", Form, EventArgs.Empty);
+            WaitFor(() => { Form.InitData_buy(); return Codes(Form.hq_list_order_buy).SequenceEqual(new[] { "P000002", "P000001" }); });
+
+            //F6 按代码搜索
+            Dialog = f => { Find<TextBox>(f).First().Text = "11002"; Find<Button>(f).First(b => b.Text == "搜  索").PerformClick(); };
+            Call("mivavanTradeMain_KeyDown", Form, new KeyEventArgs(Keys.F6));
+            Assert.Equal("11002", CustomerCode.SearchCode);
+            Form.InitData_buy();
+            Assert.Equal(new[] { "P000002" }, Codes(Form.hq_list_order_buy));
+
+            //Esc 取消过滤
+            Call("mivavanTradeMain_KeyDown", Form, new KeyEventArgs(Keys.Escape));
+            WaitFor(() => { Form.InitData_buy(); return Codes(Form.hq_list_order_buy).Length == 4; });
+        }
+
+        [Fact]
+        public void AgreementOffersFillBothLists()
+        {
+            Open("8001", "111111");
+            Form.Xy_InitData();
+            Form.Xy_InitData_buy();
+            Assert.Equal(new[] { "X000007", "X000009" }, Codes(Form.xy_list_buy));
+            Assert.Equal(new[] { "X000008", "X000010" }, Codes(Form.xy_list_sell));
+            int row = RowOf(Form.xy_list_sell, 0, "X000008");
+            Assert.Equal("11500", Cell(Form.xy_list_sell, row, 6));
+            Assert.Equal("承兑", Cell(Form.xy_list_sell, row, 14));
+        }
+
+        internal static string[] Codes(DataGridView grid)
+        {
+            return Enumerable.Range(0, grid.Rows.Count).Select(i => Cell(grid, i, 0)).ToArray();
+        }
+    }
+}
