@@ -33,19 +33,19 @@ namespace StockApp.Tests
             Deal();
             Form.tabControl6.SelectedIndex = 1;
             Click("button5_Click_1");
-            Assert.Equal(1, Form.tradeReportList.Items.Count);
+            Assert.Single(Form.tradeReportList.Items);
             Assert.Equal("6150", Form.tradeReportList.Items[0].SubItems[8].Text);
             Form.tabControl6.SelectedIndex = 0;
             Click("funds_search_Click");
-            Assert.Equal(1, Form.funds_list_report.Items.Count);
+            Assert.Single(Form.funds_list_report.Items);
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), Form.funds_list_report.Items[0].Text);
             Form.tabControl6.SelectedIndex = 2;
             Click("button6_Click");
-            Assert.Equal(1, Form.order_goods_list_report.Items.Count);
+            Assert.Single(Form.order_goods_list_report.Items);
             Form.tabControl6.SelectedIndex = 3;
             Form.settle2.Value = DateTime.Today.AddDays(30);
             Click("button8_Click");
-            Assert.Equal(1, Form.settle_list_report.Items.Count);
+            Assert.Single(Form.settle_list_report.Items);
 
             //结束日期早于开始日期
             Form.settle2.Value = DateTime.Today.AddDays(-1);
