@@ -35,30 +35,30 @@ namespace StockApp.Tests
             Open("8001", "111111");
             Form.InitData();
             Form.InitData_buy();
-            Assert.Equal(new[] { "P000001", "P000002", "P000004", "P000006" }, Codes(Form.hq_list_order_buy));
-            Assert.Equal(new[] { "P000003", "P000005" }, Codes(Form.order_list_sell));
+            Assert.Equal(new[] { "P000001", "P000002", "P000004", "P000006" }, Column(Form.hq_list_order_buy, 0));
+            Assert.Equal(new[] { "P000003", "P000005" }, Column(Form.order_list_sell, 0));
             int row = RowOf(Form.hq_list_order_buy, 0, "P000004");
             Assert.Equal("25 吨/柜", Cell(Form.hq_list_order_buy, row, 10));
             Assert.Equal("华北-天津港", Cell(Form.hq_list_order_buy, row, 12));
 
             //按价格列排序(表格经 BindingCollection 排序)
             Form.hq_list_order_buy.Sort(Form.hq_list_order_buy.Columns[6], ListSortDirection.Descending);
-            Assert.Equal(new[] { "P000006", "P000004", "P000002", "P000001" }, Codes(Form.hq_list_order_buy));
+            Assert.Equal(new[] { "P000006", "P000004", "P000002", "P000001" }, Column(Form.hq_list_order_buy, 0));
 
             //商品菜单：电石法PVC
             Call("p1_Click", Form, EventArgs.Empty);
-            WaitFor(() => { Form.InitData_buy(); return Codes(Form.hq_list_order_buy).SequenceEqual(new[] { "P000002", "P000001" }); });
+            WaitFor(() => { Form.InitData_buy(); return Column(Form.hq_list_order_buy, 0).SequenceEqual(new[] { "P000002", "P000001" }); });
 
             //F6 按代码搜索
             Dialog = f => { Find<TextBox>(f).First().Text = "11002"; Find<Button>(f).First(b => b.Text == "搜  索").PerformClick(); };
             Call("mivavanTradeMain_KeyDown", Form, new KeyEventArgs(Keys.F6));
             Assert.Equal("11002", CustomerCode.SearchCode);
             Form.InitData_buy();
-            Assert.Equal(new[] { "P000002" }, Codes(Form.hq_list_order_buy));
+            Assert.Equal(new[] { "P000002" }, Column(Form.hq_list_order_buy, 0));
 
             //Esc 取消过滤
             Call("mivavanTradeMain_KeyDown", Form, new KeyEventArgs(Keys.Escape));
-            WaitFor(() => { Form.InitData_buy(); return Codes(Form.hq_list_order_buy).Length == 4; });
+            WaitFor(() => { Form.InitData_buy(); return Column(Form.hq_list_order_buy, 0).Length == 4; });
         }
 
         [Fact]
@@ -67,16 +67,11 @@ namespace StockApp.Tests
             Open("8001", "111111");
             Form.Xy_InitData();
             Form.Xy_InitData_buy();
-            Assert.Equal(new[] { "X000007", "X000009" }, Codes(Form.xy_list_buy));
-            Assert.Equal(new[] { "X000008", "X000010" }, Codes(Form.xy_list_sell));
+            Assert.Equal(new[] { "X000007", "X000009" }, Column(Form.xy_list_buy, 0));
+            Assert.Equal(new[] { "X000008", "X000010" }, Column(Form.xy_list_sell, 0));
             int row = RowOf(Form.xy_list_sell, 0, "X000008");
             Assert.Equal("11500", Cell(Form.xy_list_sell, row, 6));
             Assert.Equal("承兑", Cell(Form.xy_list_sell, row, 14));
-        }
-
-        internal static string[] Codes(DataGridView grid)
-        {
-            return Enumerable.Range(0, grid.Rows.Count).Select(i => Cell(grid, i, 0)).ToArray();
         }
     }
 }

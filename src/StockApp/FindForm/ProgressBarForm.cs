@@ -1,6 +1,6 @@
 /*
  进度条窗口
- 调用方以 IncreaseHandle 委托增加进度，进度满时窗口关闭
+ 调用方(ThreadFun)以 IncreaseHandle 委托增加进度
  */
 using System;
 using System.ComponentModel;
@@ -23,28 +23,6 @@ namespace StockApp.FindForm
         public ProgressBarForm()
         {
             this.InitializeComponent();
-        }
-
-        /// <summary>
-        /// 增加进度(与 IncreaseHandle 相符)，进度满时关闭窗口并返回 false
-        /// </summary>
-        public bool Increase(int nValue)
-        {
-            if (nValue > 0)
-            {
-                if (this.progressBar1.Value + nValue < this.progressBar1.Maximum)
-                {
-                    this.progressBar1.Value += nValue;
-                    return true;
-                }
-                else
-                {
-                    this.progressBar1.Value = this.progressBar1.Maximum;
-                    this.Close();
-                    return false;
-                }
-            }
-            return false;
         }
 
         protected override void Dispose(bool disposing)

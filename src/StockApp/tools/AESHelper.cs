@@ -18,13 +18,8 @@ namespace StockApp.tools
         /// <returns>Base64 密文</returns>
         public static string Encrypt(string text, string key)
         {
-            byte[] keyArray = Encoding.UTF8.GetBytes(key);
             byte[] toEncryptArray = Encoding.UTF8.GetBytes(text);
-            RijndaelManaged rDel = new RijndaelManaged();
-            rDel.Key = keyArray;
-            rDel.Mode = CipherMode.ECB;
-            rDel.Padding = PaddingMode.PKCS7;
-            ICryptoTransform cTransform = rDel.CreateEncryptor();
+            ICryptoTransform cTransform = NewRijndael(key).CreateEncryptor();
             byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             return Convert.ToBase64String(resultArray, 0, resultArray.Length);
         }
@@ -41,15 +36,22 @@ namespace StockApp.tools
             {
                 return "";
             }
-            byte[] keyArray = Encoding.UTF8.GetBytes(key);
             byte[] toEncryptArray = Convert.FromBase64String(text);
-            RijndaelManaged rDel = new RijndaelManaged();
-            rDel.Key = keyArray;
-            rDel.Mode = CipherMode.ECB;
-            rDel.Padding = PaddingMode.PKCS7;
-            ICryptoTransform cTransform = rDel.CreateDecryptor();
+            ICryptoTransform cTransform = NewRijndael(key).CreateDecryptor();
             byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             return Encoding.UTF8.GetString(resultArray);
+        }
+
+        /// <summary>
+        /// 以密钥字符串的 UTF-8 字节建 AES(ECB 模式,PKCS7 填充)
+        /// </summary>
+        private static RijndaelManaged NewRijndael(string key)
+        {
+            RijndaelManaged rDel = new RijndaelManaged();
+            rDel.Key = Encoding.UTF8.GetBytes(key);
+            rDel.Mode = CipherMode.ECB;
+            rDel.Padding = PaddingMode.PKCS7;
+            return rDel;
         }
     }
 }
