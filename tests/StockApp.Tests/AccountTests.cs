@@ -6,7 +6,7 @@ using Xunit;
 namespace StockApp.Tests
 {
     /// <summary>
-    /// 工作 10：改密码，树形导航，银行转帐，解除绑定
+    /// 工作 10：改密码，树形导航，银行转帐，银行余额，解除绑定
     /// </summary>
     public class AccountTests : Window
     {
@@ -62,6 +62,23 @@ namespace StockApp.Tests
             Click("button18_Click");
             Assert.StartsWith("入金成功", LastMessage());
             WaitFor(() => { Form.InitFundCaptial(); return Cell(Form.fund_list, 0, 2) == "5001000"; });
+        }
+
+        [Fact]
+        public void BankBalanceFillsTheDialog()
+        {
+            Open("8001", "111111");
+            string account = null, amount = null;
+            Dialog = f =>
+            {
+                account = Find<TextBox>(f).First(b => b.Name == "bmt1").Text;
+                amount = Find<TextBox>(f).First(b => b.Name == "bmt4").Text;
+                f.Close();
+            };
+            Click("button19_Click");
+            Assert.Equal("查询到托管资金余额！", LastMessage());
+            Assert.Equal("8001", account);
+            Assert.Equal("2000000", amount);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -72,6 +73,23 @@ namespace StockApp.Tests
             int row = RowOf(Form.xy_list_sell, 0, "X000008");
             Assert.Equal("11500", Cell(Form.xy_list_sell, row, 6));
             Assert.Equal("承兑", Cell(Form.xy_list_sell, row, 14));
+        }
+
+        [Fact]
+        public void ProductCodeTableListsTheCatalogue()
+        {
+            Open("8001", "111111");
+            string[] codes = null;
+            Dialog = f =>
+            {
+                codes = Find<ListView>(f).First().Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray();
+                f.Close();
+            };
+            Click("toolStripMenuItem3_Click");
+            string[] catalogue = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Catalogue.txt"))
+                .Where(l => l.StartsWith("商品\t")).Select(l => l.Split('\t')[6]).ToArray();
+            Assert.Equal(catalogue.OrderBy(c => c), codes.OrderBy(c => c));
+            Assert.All(codes, c => Assert.Matches("^[0-9]{5}$", c));
         }
     }
 }

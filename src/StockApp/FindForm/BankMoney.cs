@@ -25,8 +25,8 @@ namespace StockApp.FindForm
         }
 
         /// <summary>
-        /// Runs once when the form loads. An empty reply counts as no balance found, and any other
-        /// reply as found. The text boxes are not filled here.
+        /// Runs once when the form loads. An empty reply counts as no balance found; any other
+        /// reply (帐号#席位号#公司名称#余额#查询时间) fills bmt1 to bmt5 in that order.
         /// </summary>
         private void BankMoney_Load(object sender, EventArgs e)
         {
@@ -39,6 +39,12 @@ namespace StockApp.FindForm
             }
             else
             {
+                string[] f = str.Split('#');
+                this.bmt1.Text = f[0];
+                this.bmt2.Text = f[1];
+                this.bmt3.Text = f[2];
+                this.bmt4.Text = f[3];
+                this.bmt5.Text = f[4];
                 MessageBox.Show("查询到托管资金余额！");
             }
         }
