@@ -103,7 +103,6 @@ namespace TradeServer
         private object locker = new object();
         private HttpListener http;
         private TcpListener tcp;
-        private bool running;
 
         private List<User> users = new List<User>();
         private List<Goods> goods = new List<Goods>();
@@ -149,11 +148,30 @@ namespace TradeServer
         }
 
         /// <summary>
+        /// 回到开盘数据，服务不停(测试一个接一个地用同一个服务：Mono 的 HttpListener 在同一端口上反复关了又开，会不再听)
+        /// </summary>
+        public void Reset()
+        {
+            Server fresh = new Server(dataDir);
+            lock (locker)
+            {
+                users = fresh.users;
+                goods = fresh.goods;
+                prices = fresh.prices;
+                offers = fresh.offers;
+                bids = fresh.bids;
+                deals = fresh.deals;
+                holds = fresh.holds;
+                flows = fresh.flows;
+                seq = fresh.seq;
+            }
+        }
+
+        /// <summary>
         /// 在本机回环地址上开始服务
         /// </summary>
         public void Start(int httpPort, int socketPort)
         {
-            running = true;
             http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             http.Start();
@@ -167,21 +185,11 @@ namespace TradeServer
             t2.Start();
         }
 
-        /// <summary>
-        /// 停止服务
-        /// </summary>
-        public void Stop()
-        {
-            running = false;
-            if (http != null) http.Close();
-            if (tcp != null) tcp.Stop();
-        }
-
         #region HTTP：TradeMessage 与银行页面
 
         private void HttpLoop()
         {
-            while (running)
+            while (true)
             {
                 HttpListenerContext ctx;
                 try
@@ -589,7 +597,7 @@ namespace TradeServer
 
         private void SocketLoop()
         {
-            while (running)
+            while (true)
             {
                 TcpClient client;
                 try

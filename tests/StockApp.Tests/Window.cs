@@ -14,12 +14,12 @@ using Xunit;
 namespace StockApp.Tests
 {
     /// <summary>
-    /// 窗口测试的底子：本进程里起交易服务器替身(每个测试一份新状态)，替用户回答弹出的对话框，
+    /// 窗口测试的底子：本进程里起一次交易服务器替身(每个测试回到开盘数据)，替用户回答弹出的对话框，
     /// 等后台取数线程取到数据。
     /// </summary>
     public class Window : IDisposable
     {
-        protected server::TradeServer.Server Server;
+        protected static server::TradeServer.Server Server;
         protected mivavanTradeMain Form;
         /// <summary>弹出过的消息</summary>
         protected List<string> Messages = new List<string>();
@@ -50,8 +50,12 @@ namespace StockApp.Tests
 
         public Window()
         {
-            Server = new server::TradeServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
-            Server.Start(18080, 18081);
+            if (Server == null)
+            {
+                Server = new server::TradeServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
+                Server.Start(18080, 18081);
+            }
+            Server.Reset();
             ProductOrderFind.productType = null;
             AreaStr.Area_view = null;
             CustomerCode.SearchCode = null;
@@ -243,7 +247,6 @@ namespace StockApp.Tests
             {
                 Form.Hide();
             }
-            Server.Stop();
         }
     }
 }
