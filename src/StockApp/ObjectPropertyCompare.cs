@@ -32,7 +32,11 @@ namespace StockApp
             object yValue = y.GetType().GetProperty(property.Name).GetValue(y, null);
 
             int result;
-            if (xValue is IComparable)
+            if (xValue == null || yValue == null)
+            {
+                result = (xValue == null ? 0 : 1) - (yValue == null ? 0 : 1);
+            }
+            else if (xValue is IComparable)
             {
                 result = ((IComparable)xValue).CompareTo(yValue);
             }

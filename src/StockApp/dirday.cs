@@ -96,6 +96,7 @@ namespace StockApp
             if (t_str_user != null) t_str_user.Abort();
             if (t_str_GetMainData != null) t_str_GetMainData.Abort();
             if (t_str_TransActionUserData != null) t_str_TransActionUserData.Abort();
+            if (weltevo_sumhq != null) weltevo_sumhq.Abort();
             mivavanTradeMain GTM = new mivavanTradeMain();
             GTM.stopTimer();
         }
@@ -367,7 +368,7 @@ namespace StockApp
                 //-----------------------------------------------------------------------
                 //获取所有的报价
                 re = CustomerCode.ArgemHqStr;
-                if (re != null || re != "")
+                if (re != null && re != "")
                 {
                     //输入 买卖方向，品种，搜索代码，地区
                     //过滤数据

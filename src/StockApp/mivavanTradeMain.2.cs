@@ -75,12 +75,12 @@ namespace StockApp
             }
 
             if (t.SelectedTab == t5) {
-                online_send_web_1.Url = new Uri("http://jy2.tradeserver.example:1999/trade_app/tradeApplyDeliveryAction.do?method=toList" + "&username=" + SaveUserPass.UserName + "&password=" + SaveUserPass.PassWd);
+                online_send_web_1.Url = new Uri("http://jy2.tradeserver.example:1999/trade_app/tradeApplyDeliveryAction.do?method=toList" + "&username=" + UrlArg(SaveUserPass.UserName) + "&password=" + UrlArg(SaveUserPass.PassWd));
             }
 
             if (t.SelectedTab == bankMount)
             {
-                bankMountWEB.Url = new Uri("http://bank.tradeserver.example:8081/business/on_BankToExchange.action?type=out&code=" + SaveUserPass.UserName + "&pass=" + SaveUserPass.PassWd);
+                bankMountWEB.Url = new Uri("http://bank.tradeserver.example:8081/business/on_BankToExchange.action?type=out&code=" + UrlArg(SaveUserPass.UserName) + "&pass=" + UrlArg(SaveUserPass.PassWd));
             }
         }
         public void setItemFunds() {
@@ -353,12 +353,12 @@ namespace StockApp
                             return;
                         }
                         DateTime dt = System.Convert.ToDateTime(deliveryDate);
-                        if (lb.Text.Length < 0)
+                        if (lb.Text.Length == 0)
                         {
                             MessageBox.Show("请选择交易挂单的商口类别！");
                             return;
                         }
-                        if (lb.Text.Length > 3)
+                        if (lb.Text.StartsWith("塑易通"))
                         {
                             if (lb.Text.Substring(0, 3).Equals("塑易通"))
                             {

@@ -37,7 +37,7 @@ namespace StockApp
 
                 string xx_codeXX = xx_pn_in.Text;
                 string xx_codenameXX = codeName.Text.Replace("--", "*").Split('*')[0];
-                string xx_codegzr = codeName.Text.Replace("--", "*").Split('*')[1];
+                string xx_codegzr = codeName.Text.Contains("--") ? codeName.Text.Replace("--", "*").Split('*')[1] : "";
                 string xx_priceXX = x_price.Text;
                 string xx_areaXX = xy_area.Text + "-" + pa_order_xx.Text;
                 string xx_slXX = x_sl.Text;
@@ -51,19 +51,19 @@ namespace StockApp
                     MessageBox.Show("请选择商品进行交易!");
                     return;
                 }
-                if (__Price == "" || float.Parse(__Price) <= 0)
+                if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
                 {
                     MessageBox.Show("请输入正确的价格!");
                     return;
                 }
-                if (__count == "" || float.Parse(__count) <= 0)
+                if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
                 {
                     MessageBox.Show("请输入正确的交易数量!");
                     return;
                 }
 
 
-                if (codeType.Text.Length < 0)
+                if (codeType.Text.Length == 0)
                 {
                     MessageBox.Show("请选择交易挂单的商口类别！");
                     return;
@@ -92,17 +92,17 @@ namespace StockApp
                     return;
                 }
 
-                if (codeType.Text.Length < 0)
+                if (codeType.Text.Length == 0)
                 {
                     MessageBox.Show("请选择交易商品类别！");
                     return;
                 }
                 //交收时间判断
-                if (codeType.Text.Length > 3)
+                if (codeType.Text.Length > 0)
                 {
                     DateTime deliveryTime = Convert.ToDateTime(pd_xx_order.Text);
 
-                    if (codeType.Text.Substring(0, 3).Equals("塑易通"))
+                    if (codeType.Text.StartsWith("塑易通"))
                     {
                         DateTime ssttDateTime = (Convert.ToDateTime(getCodeMessage.WorkAndDay.Split('#')[1]));
                         if (DateTime.Compare(deliveryTime, ssttDateTime) > 0)
@@ -201,12 +201,12 @@ namespace StockApp
                     MessageBox.Show("请选择订货进行转让!");
                     return;
                 }
-                if (__Price == "" || float.Parse(__Price) <= 0)
+                if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
                 {
                     MessageBox.Show("请输入正确的价格!");
                     return;
                 }
-                if (__count == "" || float.Parse(__count) <= 0)
+                if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
                 {
                     MessageBox.Show("请输入正确的交易数量!");
                     return;
@@ -229,6 +229,11 @@ namespace StockApp
                         MessageBox.Show("输入数量必须小于等于交易数量");
                         return;
                     }
+                }
+                else
+                {
+                    MessageBox.Show("请选择交易类型!");
+                    return;
                 }
 
                 count_cc = float.Parse(__count);
@@ -294,12 +299,12 @@ namespace StockApp
                     MessageBox.Show("请选择商品交易!");
                     return;
                 }
-                if (__Price == "" || float.Parse(__Price) <= 0)
+                if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
                 {
                     MessageBox.Show("请输入正确的价格!");
                     return;
                 }
-                if (__count == "" || float.Parse(__count) <= 0)
+                if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
                 {
                     MessageBox.Show("请输入正确的交易数量!");
                     return;
@@ -395,12 +400,12 @@ namespace StockApp
                     MessageBox.Show("请选择商品交易!");
                     return;
                 }
-                if (__Price == "" || float.Parse(__Price) <= 0)
+                if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
                 {
                     MessageBox.Show("请输入正确的价格!");
                     return;
                 }
-                if (__count == "" || float.Parse(__count) <= 0)
+                if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
                 {
                     MessageBox.Show("请输入正确的交易数量!");
                     return;
@@ -497,12 +502,12 @@ namespace StockApp
                     MessageBox.Show("请选择订货进行转让!");
                     return;
                 }
-                if (__Price == "" || float.Parse(__Price) <= 0)
+                if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
                 {
                     MessageBox.Show("请输入正确的价格!");
                     return;
                 }
-                if (__count == "" || float.Parse(__count) <= 0)
+                if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
                 {
                     MessageBox.Show("请输入正确的交易数量!");
                     return;
@@ -597,12 +602,12 @@ namespace StockApp
                 MessageBox.Show("请选择订货进行转让!");
                 return;
             }
-            if (__Price == "" || float.Parse(__Price) <= 0)
+            if (__Price == "" || !(float.TryParse(__Price, out float price_in) && price_in > 0))
             {
                 MessageBox.Show("请输入正确的价格!");
                 return;
             }
-            if (__count == "" || float.Parse(__count) <= 0)
+            if (__count == "" || !(float.TryParse(__count, out float count_in) && count_in > 0))
             {
                 MessageBox.Show("请输入正确的交易数量!");
                 return;

@@ -59,14 +59,14 @@ namespace StockApp
                     }
                     String sysUnit = " 吨";
 
-                    // An existing row is matched by comparing its P12 with field 12 of the record.
+                    // An existing row is matched by comparing its P12 with field 13 of the record.
                     var _dealPrice = trancs_list_possio
-                        .Where(p => p.P12 == hq_str_item[12])
+                        .Where(p => p.P12 == hq_str_item[13])
                         .FirstOrDefault();
 
                     if (_dealPrice != null)
                     {
-                        _dealPrice.P3=float.Parse(_dealPrice.P3)+"";
+                        _dealPrice.P3=float.Parse(hq_str_item[2])+"";
                     }
                     else
                     {
@@ -362,12 +362,10 @@ namespace StockApp
                     m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
 
                     this.sum_list_datasource.DataSource = sum_list_possio;
-                    // A row matches only if it is at the same position (M1 == it_) and has the
-                    // same key M16. M16 is fields 0, 1, 2 and 14 joined with no separator, so
-                    // "A","B","C","D" gives "ABCD". If a record moves to a different position, it
-                    // is added as a new row.
+                    // A row matches on its key M16, wherever the record now stands. M16 is fields
+                    // 0, 1, 2 and 14 joined with no separator, so "A","B","C","D" gives "ABCD".
                     var _dealPrice = this.sum_list_possio
-                        .Where(p => p.M1 == it_ && p.M16==hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2]+hq_str_item[14])
+                        .Where(p => p.M16==hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2]+hq_str_item[14])
                         .FirstOrDefault();
 
                     if (_dealPrice != null)
@@ -470,12 +468,12 @@ namespace StockApp
                 for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
                 {
                     string[] hq_str_item = Split_str[it_].Split('#');
+                    m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
 
                     this.sum_list_datasource_gzce.DataSource = sum_list_possio_weltevo;
-                    // A row matches on both position and the joined key from fields 0, 1, 2 and
-                    // 14.
+                    // A row matches on the joined key from fields 0, 1, 2 and 14.
                     var _dealPrice = this.sum_list_possio_weltevo
-                        .Where(p => p.M1 == it_ && p.M16 == hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14])
+                        .Where(p => p.M16 == hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14])
                         .FirstOrDefault();
 
                     if (_dealPrice != null)
@@ -496,9 +494,6 @@ namespace StockApp
                     }
                     else
                     {
-                        // m_ is updated only for new rows and carries over into the clone entries
-                        // of later records.
-                        m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
                         sum_list_possio_weltevo.Add(
                                     new main_hq
                                     {

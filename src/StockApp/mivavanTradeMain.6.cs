@@ -97,7 +97,7 @@ namespace StockApp
                 xy_check1.Checked = true;
                 xy_check2.Checked = false;
                 xy_check2.Enabled = false;
-                if (int.Parse(xy_order_goods_list.Rows[e.RowIndex].Cells[9].Value.ToString())<=0)
+                if (float.Parse(xy_order_goods_list.Rows[e.RowIndex].Cells[9].Value.ToString())<=0)
                 {
                     MessageBox.Show("可转数量为0!");
                     return;
@@ -631,9 +631,9 @@ namespace StockApp
                 {
                     if (form.Name == fDlg.Name)
                     {
-                        fDlg.Activate();
-                        fDlg.WindowState = FormWindowState.Maximized;
-                        fDlg.BringToFront();
+                        form.Activate();
+                        form.WindowState = FormWindowState.Maximized;
+                        form.BringToFront();
                         flg = false;
                         break;
                     }
@@ -673,7 +673,7 @@ namespace StockApp
                 }
                 area = area_up.SelectedItem.ToString();
 
-                this.view_price_lab.Text = code.ViewBeturnPrice(goodsType, area, this.g2.Text.Replace("--", "*").Split('*')[1]);
+                this.view_price_lab.Text = code.ViewBeturnPrice(goodsType, area, this.g2.Text.Contains("--") ? this.g2.Text.Replace("--", "*").Split('*')[1] : "");
             }
             if (this.tong.Checked == true)
             {

@@ -101,7 +101,7 @@ namespace StockApp
                     return;
                 }
                 xlApp.DefaultFilePath = "";
-                xlApp.DisplayAlerts = true;
+                xlApp.DisplayAlerts = false;
                 xlApp.SheetsInNewWorkbook = 1;
                 Excel.Workbook xlBook = xlApp.Workbooks.Add(true);
                 //page title
@@ -225,7 +225,7 @@ namespace StockApp
                     return;
                 }
                 area = xy_area.SelectedItem.ToString();
-                view_price_lab_xy.Text = getC.ViewBeturnPrice(name, area, codeName.Text.Replace("--", "*").Split('*')[1]);
+                view_price_lab_xy.Text = getC.ViewBeturnPrice(name, area, codeName.Text.Contains("--") ? codeName.Text.Replace("--", "*").Split('*')[1] : "");
             }
         }
 
@@ -247,9 +247,9 @@ namespace StockApp
             {
                 if (f1.Name == fu.Name)
                 {
-                    fu.Activate();
-                    fu.WindowState = FormWindowState.Maximized;
-                    fu.BringToFront();
+                    f1.Activate();
+                    f1.WindowState = FormWindowState.Maximized;
+                    f1.BringToFront();
                     flag = false;
                     break;
                 }
@@ -364,7 +364,7 @@ namespace StockApp
                 in_out_url.Url = new System.Uri("http://portal.example:1999/trade_app/tradeApplyInOutAction.do?method=toList&username=" + UrlArg(SaveUserPass.UserName) + "&password=" + UrlArg(SaveUserPass.PassWd), System.UriKind.Absolute);
 
             }
-            if (online_send.SelectedIndex == 4)
+            if (online_send.SelectedIndex == 5)
             {
                 trancs_url.Url = new System.Uri("http://portal.example:1999/trade_app/tradeApplyEntrustpactAction.do?method=toList&username=" + UrlArg(SaveUserPass.UserName) + "&password=" + UrlArg(SaveUserPass.PassWd), System.UriKind.Absolute);
 

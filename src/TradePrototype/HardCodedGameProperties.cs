@@ -130,6 +130,7 @@ namespace TradePrototype
             props.AddGoodType(computerchip);
             props.AddGoodType(screen);
             props.AddGoodType(cpu);
+            props.AddGoodType(plastic);
             props.AddGoodType(musicplayer);
 
 

@@ -38,6 +38,38 @@ namespace StockApp.Tests
             WaitFor(() => { Form.getX_Trade_listByUser(); return !Column(Form.order_list_grid, 0).Contains(id); });
         }
 
+        [Fact]
+        public void AgreementOrderChecksItsInput()
+        {
+            Open("8002", "222222");
+            Form.t.SelectedIndex = 1;
+            Form.xy_check3.Checked = true;
+            Choose(Form.codeType, "ABS");
+            Choose(Form.xy_area, "华东");
+            Choose(Form.pa_order_xx, "宁波港");
+            Form.xso.Checked = true;
+            Form.x_price.Text = "11400";
+            Form.x_sl.Text = "10";
+            //还没选商品
+            Click("x_price_Click");
+            Click("button1_Click");
+            Assert.Equal("请选择商品进行交易!", LastMessage());
+
+            Form.codeName.SelectedIndex = 0;
+            Choose(Form.xy_area, "华东");
+            Choose(Form.pa_order_xx, "宁波港");
+            Form.xso.Checked = true;
+            Form.x_price.Text = "abc";
+            Form.x_sl.Text = "10";
+            Click("button1_Click");
+            Assert.Equal("请输入正确的价格!", LastMessage());
+
+            Form.x_price.Text = "11400";
+            Form.pd_xx_order.Value = DateTime.Today.AddDays(-1);
+            Click("button1_Click");
+            Assert.Equal("交收时间不正确,请重新选择交收日期", LastMessage());
+        }
+
         /// <summary>
         /// 8002 对 8001 的协议买单 X000008 议价
         /// </summary>
@@ -78,7 +110,7 @@ namespace StockApp.Tests
         public void BargainIsAcceptedOrRejectedByTheOwner()
         {
             Open("8002", "222222");
-            string accepted = Bargain("11450", "10");
+            string accepted = Bargain("11450", "10.5");
             string rejected = Bargain("11400", "5");
 
             Assert.True(SignIn("8001", "111111"));
@@ -87,8 +119,13 @@ namespace StockApp.Tests
             Assert.StartsWith("议价成交", LastMessage());
             Answer8001(rejected, "No");
             Assert.StartsWith("已拒绝议价", LastMessage());
-            WaitFor(() => { Form.getX_Trade_listByUser(); return Cell(Form.order_list_grid, RowOf(Form.order_list_grid, 0, "X000008"), 2) == "20"; });
+            WaitFor(() => { Form.getX_Trade_listByUser(); return Cell(Form.order_list_grid, RowOf(Form.order_list_grid, 0, "X000008"), 2) == "19.5"; });
             WaitFor(() => { Form.ViewTransAtionData("协议"); return Column(Form.trancs_list, 13).Contains("协议"); });
+
+            //成交得到的订货 10.5 吨，双击转让
+            WaitFor(() => { Form.OrderGoods(); return Form.xy_order_goods_list.Rows.Count == 1; });
+            DoubleClick("xy_order_goods_list_CellDoubleClick", 0);
+            Assert.Equal("10.5", Form.x7.Text);
         }
 
         [Fact]

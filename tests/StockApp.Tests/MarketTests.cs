@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -21,6 +23,15 @@ namespace StockApp.Tests
             int row = RowOf(Form.sumHq_list, 1, "T30S");
             Assert.Equal(new[] { "聚丙烯PP", "T30S", "大庆石化", "华东", "7750" }, Enumerable.Range(0, 5).Select(i => Cell(Form.sumHq_list, row, i)).ToArray());
             //再刷新一次，各行都还在
+            Call("timer2_Tick", Form, EventArgs.Empty);
+            Assert.Equal(9, Form.sumHq_list.Rows.Count);
+            //最后一条行情排到最前面，其余各行往后挪一位，刷新后不多出行
+            string[] records = CustomerCode.SumStr.Split('@');
+            IList prices = (IList)Server.GetType().GetField("prices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Server);
+            object last = prices[prices.Count - 1];
+            prices.RemoveAt(prices.Count - 1);
+            prices.Insert(0, last);
+            WaitFor(() => CustomerCode.SumStr.StartsWith(string.Join("#", records[records.Length - 2].Split('#').Take(3))));
             Call("timer2_Tick", Form, EventArgs.Empty);
             Assert.Equal(9, Form.sumHq_list.Rows.Count);
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using Xunit;
 
@@ -42,12 +43,21 @@ namespace StockApp.Tests
         }
 
         [Fact]
-        public void OrderOffTheMarketIsRefused()
+        public void OrderOffTheMarketOrInThePastIsRefused()
         {
             Open("8002", "222222");
+            //还没选商品就点价格
+            Form.biao.Checked = true;
+            Choose(Form.lb, "聚丙烯PP");
+            Choose(Form.area_up, "华东");
+            Click("p_price_Click");
             FillStandardOrder(9000);
             Click("button7_Click");
             Assert.Equal("输入的当前价格偏离市场行情!", LastMessage());
+            FillStandardOrder(7750);
+            Form.g9.Value = DateTime.Today.AddDays(-1);
+            Click("button7_Click");
+            Assert.Equal("交收时间不正确,必须大于或等于当前日期", LastMessage());
             Assert.DoesNotContain(Messages, m => m.StartsWith("挂单成功"));
         }
 
@@ -106,6 +116,8 @@ namespace StockApp.Tests
         {
             Open("8001", "111111");
             Form.ViewUserData();
+            //按备注列(空值)排序
+            Form.order_event.Sort(Form.order_event.Columns[10], ListSortDirection.Ascending);
             Assert.Equal(new[] { "P000001", "P000005" }, Column(Form.order_event, 0));
             DoubleClick("order_event_CellDoubleClick", 0);
             Assert.StartsWith("撤单成功", LastMessage());

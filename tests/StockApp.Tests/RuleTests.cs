@@ -12,6 +12,12 @@ namespace StockApp.Tests
     /// </summary>
     public class RuleTests
     {
+        static RuleTests()
+        {
+            //dirday 建 SOAP 代理之前，先让 Window 的静态构造把设置换回本程序集的
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Window).TypeHandle);
+        }
+
         [Fact]
         public void FormAndFeedsEncryptWithTheOneKey()
         {
