@@ -125,8 +125,8 @@ namespace StockApp
 
                     //获取用户资金
                     string text4 = AESHelper.Encrypt("90003#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd, key);
-                    string user2 = AESHelper.Encrypt("90005#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd, "YOUR_AES_KEY_16B");
-                    CustomerCode.FundCapital = AESHelper.Decrypt(tm.TradeMessage(user2), "YOUR_AES_KEY_16B");
+                    string user2 = AESHelper.Encrypt("90005#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd, key);
+                    CustomerCode.FundCapital = AESHelper.Decrypt(tm.TradeMessage(user2), key);
                 }
                 catch (Exception er)
                 {

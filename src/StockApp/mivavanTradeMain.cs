@@ -446,7 +446,7 @@ namespace StockApp
             xx_order_list_sublist.Items.Clear();
             try
             {
-                string Trade_list = StockApp.tools.AESHelper.Decrypt(CustomerCode.ArgemHqBidStr, "YOUR_AES_KEY_16B");
+                string Trade_list = StockApp.tools.AESHelper.Decrypt(CustomerCode.ArgemHqBidStr, key);
                 if (Trade_list == "")
                 {
                     return;
