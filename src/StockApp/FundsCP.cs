@@ -20,9 +20,9 @@ namespace StockApp
             bool tag = false;
             
             //获取资金
-            String text = AESHelper.Encrypt("90005#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd, dirday.key);
+            String text = AESHelper.Encrypt("90005#" + SaveUserPass.UserName + "#" + SaveUserPass.PassWd, ServerData.key);
             TradeMessageImplService tm = new TradeMessageImplService();
-            CustomerCode.FundCapital = AESHelper.Decrypt(tm.TradeMessage(text), dirday.key);
+            CustomerCode.FundCapital = AESHelper.Decrypt(tm.TradeMessage(text), ServerData.key);
             if (CustomerCode.FundCapital == ""||CustomerCode.FundCapital==null)
             {
                 System.Windows.Forms.MessageBox.Show("用户数据加载失败");

@@ -28,7 +28,7 @@ namespace StockApp
             }
 
             //后台取数据的线程
-            dirday d = new dirday();
+            ServerData d = new ServerData();
             d.TradeGetData();            //竞价报盘、用户资金
             d.TradeGetData_bid();        //指数、协议报盘、议价、个人协议委托
             d.TradeGetData_user();       //用户委托单

@@ -20,7 +20,7 @@ namespace StockApp
 {
     public partial class mivavanTradeMain : Form
     {
-        private static string key = dirday.key;
+        private static string key = ServerData.key;
 
        
         private void clear_bind_Click(object sender, EventArgs e)

@@ -65,7 +65,7 @@ namespace StockApp
                 t.SelectedIndex = 3;
             }
             panel15.Controls.Add(menuStrip1);
-            dirday x = new dirday();
+            ServerData x = new ServerData();
             sumHq();
             
             sumHq_list.ContextMenuStrip = contextMenuStrip1;
@@ -78,7 +78,7 @@ namespace StockApp
         public void InitData()
         {
 
-            string hq_string_buy = dirday.GetFarmCropsInfo("买入", ProductOrderFind.productType, CustomerCode.SearchCode,AreaStr.Area_view);
+            string hq_string_buy = ServerData.GetFarmCropsInfo("买入", ProductOrderFind.productType, CustomerCode.SearchCode,AreaStr.Area_view);
 
             if (hq_string_buy == null)
             {
@@ -146,7 +146,7 @@ namespace StockApp
         public void InitData_buy()
         {
 
-            string hq_string_buy = dirday.GetFarmCropsInfo("卖出", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
+            string hq_string_buy = ServerData.GetFarmCropsInfo("卖出", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
 
             if (hq_string_buy == null)
             {
@@ -198,7 +198,7 @@ namespace StockApp
         public void Xy_InitData()
         {
 
-            string hq_string_buy = dirday.GetArmeCropsInfo("买入", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
+            string hq_string_buy = ServerData.GetArmeCropsInfo("买入", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
             string[] ii = hq_string_buy.Split('@');
 
             if (hq_string_buy == null)
@@ -242,7 +242,7 @@ namespace StockApp
         public void Xy_InitData_buy()
         {
 
-            string hq_string_buy = dirday.GetArmeCropsInfo("卖出", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
+            string hq_string_buy = ServerData.GetArmeCropsInfo("卖出", ProductOrderFind.productType, CustomerCode.SearchCode, AreaStr.Area_view);
             string[] ii = hq_string_buy.Split('@');
 
 
@@ -296,7 +296,7 @@ namespace StockApp
             float minAvg = 0;
             try
             {
-                string Trade_list = dirday.GetFarmCropsInfoBid();
+                string Trade_list = ServerData.GetFarmCropsInfoBid();
 
                 string[] rrr = Trade_list.Split('@');
                 for (int i = 0; i < rrr.Length - 1; i++)

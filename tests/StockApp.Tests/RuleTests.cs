@@ -14,7 +14,7 @@ namespace StockApp.Tests
     {
         static RuleTests()
         {
-            //dirday 建 SOAP 代理之前，先让 Window 的静态构造把设置换回本程序集的
+            //ServerData 建 SOAP 代理之前，先让 Window 的静态构造把设置换回本程序集的
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Window).TypeHandle);
         }
 
@@ -22,7 +22,7 @@ namespace StockApp.Tests
         public void FormAndFeedsEncryptWithTheOneKey()
         {
             string formKey = (string)typeof(mivavanTradeMain).GetField("key", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            string text = AESHelper.Encrypt("90005#8001#ABC 竞价", dirday.key);
+            string text = AESHelper.Encrypt("90005#8001#ABC 竞价", ServerData.key);
             Assert.NotEqual("90005#8001#ABC 竞价", text);
             Assert.Equal("90005#8001#ABC 竞价", AESHelper.Decrypt(text, formKey));
             Assert.Equal("", AESHelper.Decrypt("", formKey));

@@ -108,7 +108,7 @@ namespace StockApp.Tests
             if (ok && !feeding)
             {
                 feeding = true;
-                dirday d = new dirday();
+                ServerData d = new ServerData();
                 d.TradeGetData();
                 d.TradeGetData_bid();
                 d.TradeGetData_user();

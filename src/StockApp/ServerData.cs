@@ -16,7 +16,7 @@ using Excel;
 
 namespace StockApp
 {
-    class dirday
+    class ServerData
     {
         /// <summary>
         /// 后台取数据
