@@ -20,17 +20,17 @@ namespace StockApp
             // re-added during this call counts as gone.
             List<ReciveData> clone_trancs_list_possio = new List<ReciveData>();
 
-            string a_ = CustomerCode.Trans_data;
+            string feed = CustomerCode.Trans_data;
             // A null or empty feed means there are no deals, so every row whose P1 is not in the
             // empty clone list, which is every row, is removed.
-            if (a_ == null || a_ == "")
+            if (feed == null || feed == "")
             {
                 // Walks backwards so RemoveAt does not shift the indices still to be visited.
                 for (int i = trancs_list_possio.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = trancs_list_possio[i];
+                    var row = trancs_list_possio[i];
                     ReciveData find_n = clone_trancs_list_possio
-                    .Where(p => p.P1 == _dealPrice.P1)
+                    .Where(p => p.P1 == row.P1)
                     .FirstOrDefault();
 
                     if (find_n == null)
@@ -44,12 +44,12 @@ namespace StockApp
                 // Records are separated by '@' and each one ends with '@', so the piece after the
                 // last '@' is empty and the loop stops one short of Length. For example,
                 // "a#b@c#d@" gives three pieces and only two records.
-                string[] Split_str = a_.Split('@');
-                for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
+                string[] Split_str = feed.Split('@');
+                for (int i = 0; i < Split_str.Length - 1; i++)
                 {
                     // Fields inside a record are separated by '#'. A record needs at least 20
                     // fields (index 19), or the indexing below throws IndexOutOfRangeException.
-                    string[] hq_str_item = Split_str[it_].Split('#');
+                    string[] hq_str_item = Split_str[i].Split('#');
                     String Pclass = "协议";
                     // A record whose field 15 starts with "P" is shown as 竞价, and any other value
                     // as 协议. An empty field 15 makes Substring throw.
@@ -60,13 +60,13 @@ namespace StockApp
                     String sysUnit = " 吨";
 
                     // An existing row is matched by comparing its P12 with field 13 of the record.
-                    var _dealPrice = trancs_list_possio
+                    var row = trancs_list_possio
                         .Where(p => p.P12 == hq_str_item[13])
                         .FirstOrDefault();
 
-                    if (_dealPrice != null)
+                    if (row != null)
                     {
-                        _dealPrice.P3=float.Parse(hq_str_item[2])+"";
+                        row.P3=float.Parse(hq_str_item[2])+"";
                     }
                     else
                     {
@@ -115,9 +115,9 @@ namespace StockApp
             {
                 for (int i = ArgemHqBid_list_possio.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = ArgemHqBid_list_possio[i];
+                    var row = ArgemHqBid_list_possio[i];
                     ReciveData find_n = clone_trancs_list_possio
-                    .Where(p => p.P11 == _dealPrice.P11)
+                    .Where(p => p.P11 == row.P11)
                     .FirstOrDefault();
 
                     if (find_n == null)
@@ -132,9 +132,9 @@ namespace StockApp
                 // The list is bound before it is filled, so the binding sees rows as they are
                 // added or updated.
                 this.ArgemHqBid_list_datasource.DataSource = ArgemHqBid_list_possio;
-                for (int it_ = 0; it_ < Split_str.Length -1 ; it_++)
+                for (int i = 0; i < Split_str.Length -1 ; i++)
                     {
-                        string[] hq_str_item = Split_str[it_].Split('#');
+                        string[] hq_str_item = Split_str[i].Split('#');
                        // Records with status 已撤单 are skipped and also left out of the clone list,
                        // so the final sweep removes their rows.
                        if (hq_str_item[7] != "已撤单")
@@ -210,9 +210,9 @@ namespace StockApp
             // is removed, going backwards so the indices stay valid.
             for (int i = ArgemHqBid_list_possio.Count - 1; i >= 0; i--)
             {
-                var _dealPrice = ArgemHqBid_list_possio[i];
+                var row = ArgemHqBid_list_possio[i];
                 ReciveData find_n = clone_trancs_list_possio
-                .Where(p => p.P11 == _dealPrice.P11)
+                .Where(p => p.P11 == row.P11)
                 .FirstOrDefault();
 
                 if (find_n == null)
@@ -343,55 +343,55 @@ namespace StockApp
             // Holds every record seen in this pass, for the sweep at the end.
             List<main_hq> clone_sum_list_possio = new List<main_hq>();
           
-            string a_ = CustomerCode.SumStr;
+            string feed = CustomerCode.SumStr;
             // A null or empty feed leaves the existing rows exactly as they are. Nothing is
             // removed in that case.
-            if (a_ == null || a_ == "")
+            if (feed == null || feed == "")
             {
             }
             else
             {
-                string[] Split_str = a_.Split('@');
-                string m_ = "";
+                string[] Split_str = feed.Split('@');
+                string rowKey = "";
 
                 // The last piece after the trailing '@' is skipped. Each record needs at least 15
                 // fields (index 14).
-                for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
+                for (int i = 0; i < Split_str.Length - 1; i++)
                 {
-                    string[] hq_str_item = Split_str[it_].Split('#');
-                    m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
+                    string[] hq_str_item = Split_str[i].Split('#');
+                    rowKey = hq_str_item[0] + hq_str_item[1] + hq_str_item[2] + hq_str_item[14];
 
                     this.sum_list_datasource.DataSource = sum_list_possio;
                     // A row matches on its key M16, wherever the record now stands. M16 is fields
                     // 0, 1, 2 and 14 joined with no separator, so "A","B","C","D" gives "ABCD".
-                    var _dealPrice = this.sum_list_possio
-                        .Where(p => p.M16==hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2]+hq_str_item[14])
+                    var row = this.sum_list_possio
+                        .Where(p => p.M16 == rowKey)
                         .FirstOrDefault();
 
-                    if (_dealPrice != null)
+                    if (row != null)
                     {
                         if (hq_str_item[9] != null)
                         {
                             // float.Parse uses the current culture and throws on text that is
                             // empty or not a number, which stops the rest of this refresh.
-                            _dealPrice.M4 = float.Parse(hq_str_item[9]);
+                            row.M4 = float.Parse(hq_str_item[9]);
                         }
-                        _dealPrice.M5 = float.Parse(hq_str_item[10]);
-                        _dealPrice.M6 = float.Parse(hq_str_item[5]);
-                        _dealPrice.M7 = float.Parse(hq_str_item[7]);
-                        _dealPrice.M8 = float.Parse(hq_str_item[12]);
-                        _dealPrice.M9 = float.Parse(hq_str_item[13]);
-                        _dealPrice.M10 = float.Parse(hq_str_item[3]);
-                        _dealPrice.M11 = float.Parse(hq_str_item[4]);
-                        _dealPrice.M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]);
-                        _dealPrice.M13 = float.Parse(hq_str_item[11]);
+                        row.M5 = float.Parse(hq_str_item[10]);
+                        row.M6 = float.Parse(hq_str_item[5]);
+                        row.M7 = float.Parse(hq_str_item[7]);
+                        row.M8 = float.Parse(hq_str_item[12]);
+                        row.M9 = float.Parse(hq_str_item[13]);
+                        row.M10 = float.Parse(hq_str_item[3]);
+                        row.M11 = float.Parse(hq_str_item[4]);
+                        row.M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]);
+                        row.M13 = float.Parse(hq_str_item[11]);
                     }
                     else
                     {
                         sum_list_possio.Add(
                                     new main_hq
                                     {
-                                        M1 = it_,
+                                        M1 = i,
                                         M2 = hq_str_item[2],
                                         M3 = hq_str_item[0],
                                         M14 = hq_str_item[1],
@@ -406,7 +406,7 @@ namespace StockApp
                                         M11 = float.Parse(hq_str_item[4]),
                                         M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]),
                                         M13 = float.Parse(hq_str_item[11]),
-                                        M16=m_,
+                                        M16=rowKey,
                                     }
                             );
                     }
@@ -414,7 +414,7 @@ namespace StockApp
                     clone_sum_list_possio.Add(
                                     new main_hq
                                     {
-                                        M1 = it_,
+                                        M1 = i,
                                         M2 = hq_str_item[2],
                                         M3 = hq_str_item[0],
                                         M14 = hq_str_item[1],
@@ -429,7 +429,7 @@ namespace StockApp
                                         M11 = float.Parse(hq_str_item[4]),
                                         M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]),
                                         M13 = float.Parse(hq_str_item[11]),
-                                        M16=m_,
+                                        M16=rowKey,
                                     }
                             );
                 }
@@ -438,9 +438,9 @@ namespace StockApp
                 // RemoveAt is safe.
                 for (int i = sum_list_possio.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = sum_list_possio[i];
+                    var row = sum_list_possio[i];
                     main_hq find_n = clone_sum_list_possio
-                    .Where(p => p.M16 == _dealPrice.M16)
+                    .Where(p => p.M16 == row.M16)
                     .FirstOrDefault();
 
                     if (find_n == null)
@@ -456,48 +456,48 @@ namespace StockApp
 
             // Same parsing and matching as sumHq, but it reads the SumStr_Weltevo feed and fills the
             // weltevo list and the gzce binding.
-            string a_ = CustomerCode.SumStr_Weltevo;
-            if (a_ == null || a_ == "")
+            string feed = CustomerCode.SumStr_Weltevo;
+            if (feed == null || feed == "")
             {
             }
             else
             {
-                string[] Split_str = a_.Split('@');
-                string m_ = "";
+                string[] Split_str = feed.Split('@');
+                string rowKey = "";
 
-                for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
+                for (int i = 0; i < Split_str.Length - 1; i++)
                 {
-                    string[] hq_str_item = Split_str[it_].Split('#');
-                    m_ = hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14];
+                    string[] hq_str_item = Split_str[i].Split('#');
+                    rowKey = hq_str_item[0] + hq_str_item[1] + hq_str_item[2] + hq_str_item[14];
 
                     this.sum_list_datasource_gzce.DataSource = sum_list_possio_weltevo;
                     // A row matches on the joined key from fields 0, 1, 2 and 14.
-                    var _dealPrice = this.sum_list_possio_weltevo
-                        .Where(p => p.M16 == hq_str_item[0] + hq_str_item[1].ToString() + hq_str_item[2] + hq_str_item[14])
+                    var row = this.sum_list_possio_weltevo
+                        .Where(p => p.M16 == rowKey)
                         .FirstOrDefault();
 
-                    if (_dealPrice != null)
+                    if (row != null)
                     {
                         if (hq_str_item[9] != null)
                         {
-                            _dealPrice.M4 = float.Parse(hq_str_item[9]);
+                            row.M4 = float.Parse(hq_str_item[9]);
                         }
-                        _dealPrice.M5 = float.Parse(hq_str_item[10]);
-                        _dealPrice.M6 = float.Parse(hq_str_item[5]);
-                        _dealPrice.M7 = float.Parse(hq_str_item[7]);
-                        _dealPrice.M8 = float.Parse(hq_str_item[12]);
-                        _dealPrice.M9 = float.Parse(hq_str_item[13]);
-                        _dealPrice.M10 = float.Parse(hq_str_item[3]);
-                        _dealPrice.M11 = float.Parse(hq_str_item[4]);
-                        _dealPrice.M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]);
-                        _dealPrice.M13 = float.Parse(hq_str_item[11]);
+                        row.M5 = float.Parse(hq_str_item[10]);
+                        row.M6 = float.Parse(hq_str_item[5]);
+                        row.M7 = float.Parse(hq_str_item[7]);
+                        row.M8 = float.Parse(hq_str_item[12]);
+                        row.M9 = float.Parse(hq_str_item[13]);
+                        row.M10 = float.Parse(hq_str_item[3]);
+                        row.M11 = float.Parse(hq_str_item[4]);
+                        row.M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]);
+                        row.M13 = float.Parse(hq_str_item[11]);
                     }
                     else
                     {
                         sum_list_possio_weltevo.Add(
                                     new main_hq
                                     {
-                                        M1 = it_,
+                                        M1 = i,
                                         M2 = hq_str_item[2],
                                         M3 = hq_str_item[0],
                                         M14 = hq_str_item[1],
@@ -512,7 +512,7 @@ namespace StockApp
                                         M11 = float.Parse(hq_str_item[4]),
                                         M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]),
                                         M13 = float.Parse(hq_str_item[11]),
-                                        M16 = m_,
+                                        M16 = rowKey,
                                     }
                             );
                     }
@@ -520,7 +520,7 @@ namespace StockApp
                     clone_sum_list_possio.Add(
                                     new main_hq
                                     {
-                                        M1 = it_,
+                                        M1 = i,
                                         M2 = hq_str_item[2],
                                         M3 = hq_str_item[0],
                                         M14 = hq_str_item[1],
@@ -535,7 +535,7 @@ namespace StockApp
                                         M11 = float.Parse(hq_str_item[4]),
                                         M12 = float.Parse(hq_str_item[3]) + float.Parse(hq_str_item[3]),
                                         M13 = float.Parse(hq_str_item[11]),
-                                        M16 = m_,
+                                        M16 = rowKey,
                                     }
                             );
                 }
@@ -543,9 +543,9 @@ namespace StockApp
                 // Rows in the weltevo list whose key is not in this pass are removed.
                 for (int i = sum_list_possio_weltevo.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = sum_list_possio_weltevo[i];
+                    var row = sum_list_possio_weltevo[i];
                     main_hq find_n = clone_sum_list_possio
-                    .Where(p => p.M16 == _dealPrice.M16)
+                    .Where(p => p.M16 == row.M16)
                     .FirstOrDefault();
 
                     if (find_n == null)
@@ -573,15 +573,15 @@ namespace StockApp
 		public void OrderGoods(){
             List<OrderGoods> clone_order_goods_possio = new List<OrderGoods>();
 
-            string a_ = CustomerCode.Order_goods;
+            string feed = CustomerCode.Order_goods;
             // With no order data, the clone list is still empty, so every row is removed.
-            if (a_ == ""|| a_ ==null)
+            if (feed == ""|| feed ==null)
             {
                 for (int i = order_goods_possio.Count - 1; i >= 0; i--)
                 {
-                    var _dealPrice = order_goods_possio[i];
+                    var row = order_goods_possio[i];
                     OrderGoods find_n = clone_order_goods_possio
-                    .Where(p => p.OrderGoods1 == _dealPrice.OrderGoods1)
+                    .Where(p => p.OrderGoods1 == row.OrderGoods1)
                     .FirstOrDefault();
 
                     if (find_n == null)
@@ -592,11 +592,11 @@ namespace StockApp
             }
             else
             {
-                string[] Split_str = a_.Split('@');
-                for (int it_ = 0; it_ < Split_str.Length - 1; it_++)
+                string[] Split_str = feed.Split('@');
+                for (int i = 0; i < Split_str.Length - 1; i++)
                 {
                     // Each record needs at least 24 fields (index 23).
-                    string[] hq_str_item = Split_str[it_].Split('#');
+                    string[] hq_str_item = Split_str[i].Split('#');
 
                     // Records whose field 3 is "0" are neither added nor kept, so the sweep below
                     // drops their rows.
@@ -607,19 +607,19 @@ namespace StockApp
                         String Pclass = "协议";
 
                         // An order is identified by field 0, stored in OrderGoods1.
-                        var _dealPrice = order_goods_possio
+                        var row = order_goods_possio
                     .Where(p => p.OrderGoods1 == hq_str_item[0])
                     .FirstOrDefault();
 
-                        if (_dealPrice != null)
+                        if (row != null)
                         {
                             // Only fields 3, 9, 15, 17 and 18 are refreshed on an existing order.
                             // Its other columns keep their first values.
-                            _dealPrice.OrderGoods3 = hq_str_item[3];
-                            _dealPrice.OrderGoods7 = hq_str_item[9];
-                            _dealPrice.OrderGoods9 = hq_str_item[15];
-                            _dealPrice.OrderGoods14 = hq_str_item[17];
-                            _dealPrice.OrderGoods15 = hq_str_item[18];
+                            row.OrderGoods3 = hq_str_item[3];
+                            row.OrderGoods7 = hq_str_item[9];
+                            row.OrderGoods9 = hq_str_item[15];
+                            row.OrderGoods14 = hq_str_item[17];
+                            row.OrderGoods15 = hq_str_item[18];
                         }
                         else
                         {
@@ -703,9 +703,9 @@ namespace StockApp
                    // backwards.
                    for (int i = order_goods_possio.Count - 1; i >= 0; i--)
                     {
-                        var _dealPrice = order_goods_possio[i];
+                        var row = order_goods_possio[i];
                         OrderGoods find_n = clone_order_goods_possio
-                        .Where(p => p.OrderGoods1 == _dealPrice.OrderGoods1)
+                        .Where(p => p.OrderGoods1 == row.OrderGoods1)
                         .FirstOrDefault();
 
                         if (find_n == null)
