@@ -223,8 +223,6 @@ namespace StockApp
         //贸易汇总数据
         public static void GetSummHQ()
         {
-            Des GG = new Des();
-
             bool reConn = true;
             while (reConn)
             {
@@ -245,8 +243,6 @@ namespace StockApp
         //贸易汇总数据
         public static void GetSummHQ_Weltevo()
         {
-            Des GG = new Des();
-
             bool reConn = true;
             while (reConn)
             {
@@ -278,10 +274,10 @@ namespace StockApp
         /// <returns></returns>
         public static String GetTransAtionData(String type)
         {
-            Des GG = new Des();
+            Des des = new Des();
 
             String data = CustomerCode.Trans_data;
-            return GG.Decrypt(data, "YOUR_KEY");
+            return des.Decrypt(data, "YOUR_KEY");
         }
         /// <summary>
         /// 获取报单的数据

@@ -108,10 +108,10 @@ namespace StockApp
             // server no longer sends.
             List<ReciveData> clone_trancs_list_possio = new List<ReciveData>();
        
-           string aString = CustomerCode.ArgemHqBidByUserStr;
+           string feed = CustomerCode.ArgemHqBidByUserStr;
             // Only null counts as "no data" here. An empty string splits into one empty piece, the
             // loop below runs zero times, and the final sweep then removes every row.
-            if (aString == null)
+            if (feed == null)
             {
                 for (int i = ArgemHqBid_list_possio.Count - 1; i >= 0; i--)
                 {
@@ -128,7 +128,7 @@ namespace StockApp
             }
             else
             {
-                string[] Split_str = aString.Split('@');
+                string[] Split_str = feed.Split('@');
                 // The list is bound before it is filled, so the binding sees rows as they are
                 // added or updated.
                 this.ArgemHqBid_list_datasource.DataSource = ArgemHqBid_list_possio;
@@ -145,16 +145,16 @@ namespace StockApp
 
                             // A bid row is identified by field 1, stored in P11. That key is used
                             // again in the final sweep.
-                            var _astr = ArgemHqBid_list_possio
+                            var row = ArgemHqBid_list_possio
                     .Where(p => p.P11 == hq_str_item[1])
                     .FirstOrDefault();
 
-                            if (_astr != null)
+                            if (row != null)
                             {
                                // For a row that already exists, only the status (field 7) is
                                // refreshed. Its other columns keep the values from when the row
                                // was first added.
-                               _astr.P8 = hq_str_item[7]; 
+                               row.P8 = hq_str_item[7]; 
                             }
                             else
                             {
@@ -623,12 +623,10 @@ namespace StockApp
                         }
                         else
                         {
-                            String sysunit = " 吨";
                             // A pack size other than "1" is shown per container, for example "25
                             // 吨/柜".
                             if (hq_str_item[5] != "1")
                             {
-                                sysunit = " 柜";
                                 String unitstr = "柜";
                                 sysUnit = hq_str_item[5] + " 吨/" + unitstr;
                             }

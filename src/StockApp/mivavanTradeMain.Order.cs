@@ -304,7 +304,6 @@ namespace StockApp
                     MessageBox.Show("请选择买卖类型！");
                     return;
                 }
-                string unit = "1";
                 string payment_type = "现汇";
                 if (this.payment2.Checked)
                 {

@@ -417,16 +417,13 @@ namespace StockApp
             if (order_goods_gridview.RowCount > 0)
             {
                 float order_sum = 0;
-                string strTemp = "";
                 string strTemp2 = "";
                 if(this.b.Checked)
                 {
-                    strTemp="买入";
                     strTemp2 = "卖出";
                 }
                 if(this.s.Checked)
                 {
-                    strTemp="卖出";
                     strTemp2 = "买入";
                 }
 

@@ -541,7 +541,6 @@ namespace StockApp
                         if (wtList[2] != "0")
                         {
                             string unit = "吨";
-                            string type = "竞价委托";
                             var d = xx_order_list_possio.FirstOrDefault(a => a.P1.Equals(wtList[0]));
                             if (d != null)
                             {
